@@ -49,7 +49,7 @@ public class AdsControl : MonoBehaviour
 	}
 	public bool GetRewardAvailable()
 	{
-		bool IsAvailble =false;
+		bool IsAvailble = Advertisement.IsReady(UnityZoneID);
 	
 		return IsAvailble;
 	}

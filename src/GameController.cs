@@ -382,14 +382,15 @@ public class GameController : Singleton<GameController> {
 	private void CreateEnemy(EnemyType type, GameObject parentObj) {
 		switch (type) {
 			case EnemyType.NORMAL_ON_GROUND:
-				// Only this type is parented under its pool object, and none of the new enemies
-				// are added to a list, so the reuse loop in GetEnemies does not find them.
+				// Only this type is parented under its pool object. Each new enemy goes into its
+				// type's list, where the reuse loop in GetEnemies finds it.
 				Enemy normalOnGround = Instantiate(this.normalOnGround, Vector3.zero, Quaternion.identity, parentObj.transform).GetComponent<Enemy>();
 				normalOnGround.GetBoundCamera();
 				// Toggling active off and on makes OnEnable run again after GetBoundCamera has set
 				// its bounds.
 				normalOnGround.gameObject.SetActive(false);
 				normalOnGround.gameObject.SetActive(true);
+				normalOnGroundList.Add(normalOnGround.gameObject);
 				break;
 
 			case EnemyType.BIG_ON_GROUND:
@@ -397,6 +398,7 @@ public class GameController : Singleton<GameController> {
 				bigOnGround.GetBoundCamera();
 				bigOnGround.gameObject.SetActive(false);
 				bigOnGround.gameObject.SetActive(true);
+				bigOnGroundList.Add(bigOnGround.gameObject);
 				break;
 
 			case EnemyType.MELEE_ON_GROUND:
@@ -404,6 +406,7 @@ public class GameController : Singleton<GameController> {
 				meleeOnGround.GetBoundCamera();
 				meleeOnGround.gameObject.SetActive(false);
 				meleeOnGround.gameObject.SetActive(true);
+				meleeOnGroundList.Add(meleeOnGround.gameObject);
 				break;
 
 			case EnemyType.BOOM:
@@ -411,6 +414,7 @@ public class GameController : Singleton<GameController> {
 				boom.GetBoundCamera();
 				boom.gameObject.SetActive(false);
 				boom.gameObject.SetActive(true);
+				boomList.Add(boom.gameObject);
 				break;
 
 			case EnemyType.NORMAL_ON_AIR:
@@ -418,6 +422,7 @@ public class GameController : Singleton<GameController> {
 				normalOnAir.GetBoundCamera();
 				normalOnAir.gameObject.SetActive(false);
 				normalOnAir.gameObject.SetActive(true);
+				normalOnAirList.Add(normalOnAir.gameObject);
 				break;
 
 			case EnemyType.BIG_ON_AIR:
@@ -425,6 +430,7 @@ public class GameController : Singleton<GameController> {
 				bigOnAir.GetBoundCamera();
 				bigOnAir.gameObject.SetActive(false);
 				bigOnAir.gameObject.SetActive(true);
+				bigOnAirList.Add(bigOnAir.gameObject);
 				break;
 
 			case EnemyType.SHIP:
@@ -432,6 +438,7 @@ public class GameController : Singleton<GameController> {
 				ship.GetBoundCamera();
 				ship.gameObject.SetActive(false);
 				ship.gameObject.SetActive(true);
+				shipList.Add(ship.gameObject);
 				break;
 		}
 	}
@@ -639,9 +646,8 @@ public class GameController : Singleton<GameController> {
 				humanRocketGroup3[i].SetActive(true);
 
 				if (!getMedal_10) {
-					// The count goes up by 3 for each rocket object in the loop, not once per
-					// volley.
-					MissilesUsed += 3;
+					// The count goes up by one for each missile launched.
+					MissilesUsed++;
 					if (MissilesUsed >= 30) {
 						getMedal_10 = true;
 						PlayerPrefs.SetInt("Launch 30 missiles", 1);
@@ -658,7 +664,7 @@ public class GameController : Singleton<GameController> {
 				humanRocketGroup5[i].SetActive(true);
 
 				if(!getMedal_10) {
-					MissilesUsed += 5;
+					MissilesUsed++;
 					if(MissilesUsed >= 30) {
 						getMedal_10 = true;
 						PlayerPrefs.SetInt("Launch 30 missiles", 1);

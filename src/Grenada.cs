@@ -43,12 +43,12 @@ public class Grenada : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only upgrade levels 2, 5 and 6 set bounces; other levels keep bounceNumber at 0, so the
-	/// first ground hit explodes.
+	/// Levels 2 to 4 give one bounce, 5 two and 6 three; levels 0 and 1 keep bounceNumber at 0, so
+	/// the first ground hit explodes.
 	/// </summary>
 	private void CheckUpgrade() {
 		int killUpg = PlayerPrefs.GetInt("GrenadeUpgrade", 0);
-		if(killUpg == 2) {
+		if(killUpg >= 2 && killUpg <= 4) {
 			bounceNumber = 2;
 		} else if (killUpg == 5) {
 			bounceNumber = 3;
