@@ -49,7 +49,6 @@ namespace UnityEngine
             EngineHost.Register(this);
         }
 
-        public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy =>
             active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
@@ -61,8 +60,6 @@ namespace UnityEngine
             active = value;
             if (was != activeInHierarchy) EngineHost.Activation(this, value);
         }
-
-        public bool CompareTag(string other) => tag == other;
 
         public T GetComponent<T>()
         {
@@ -99,17 +96,13 @@ namespace UnityEngine
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public bool CompareTag(string other) => gameObject.tag == other;
 
         /// <summary>What an engine component does as its object turns on and off.</summary>
         internal virtual void Enabled() { }
         internal virtual void Disabled() { }
     }
 
-    public class Behaviour : Component
-    {
-        public bool isActiveAndEnabled => enableCalled;
-    }
+    public class Behaviour : Component { }
 
     public class MonoBehaviour : Behaviour
     {

@@ -77,7 +77,6 @@ namespace UnityEngine
         public Collision2D(Collider2D collider) { this.collider = collider; }
         public Collider2D collider { get; }
         public GameObject gameObject => collider.gameObject;
-        public Rigidbody2D rigidbody => collider.attachedRigidbody;
     }
 
     public static class Physics2D

@@ -33,14 +33,12 @@ namespace UnityEngine
         }
 
         public Vector2 size { get; }
-        public Bounds bounds => new Bounds(Vector3.zero, size);
     }
 
     public abstract class Renderer : Component
     {
         bool wasVisible;
         public abstract Bounds bounds { get; }
-        public bool isVisible => wasVisible;
 
         /// <summary>OnBecameInvisible for each renderer that was in the main camera's view and has left it.</summary>
         internal static void CheckVisibility()
@@ -89,9 +87,6 @@ namespace UnityEngine
         }
 
         public void SetBool(int id, bool value) => bools[id] = value;
-        public void SetBool(string name, bool value) => SetBool(StringToHash(name), value);
-        public bool GetBool(int id) => bools.TryGetValue(id, out bool value) && value;
-        public bool GetBool(string name) => GetBool(StringToHash(name));
 
         internal override void Enabled()
         {

@@ -12,6 +12,12 @@ public class GamePlayTests : Play
     static string Wall => Obj("Wall").GetComponent<SpriteRenderer>().sprite.name;
     static void Hit(int damage) => EventManager.Instance.HumanIsAttacked(damage);
 
+    static void Aims(Transform arm, Vector3 target)
+    {
+        Vector3 aim = target - arm.position;
+        Assert.Equal(0, (arm.right - aim / aim.magnitude).magnitude, 2);
+    }
+
     /// <summary>Level 1 after its two tutorial pages.</summary>
     static Game LevelOne(params object[] prefs)
     {
@@ -138,10 +144,9 @@ public class GamePlayTests : Play
         Game game = Level("Level", 4, "Score", 1f);
         game.Touch(1440, 810);
         Assert.Equal(1, Count("Bullet(Clone)"));
-        Transform bullet = Obj("Bullet(Clone)").transform, arm = Obj("Player").transform.GetChild(0);
-        Vector3 aim = new Vector3(4.44f, 2.5f) - arm.position;
-        Assert.Equal(Mathf.Atan2(aim.y, aim.x) * Mathf.Rad2Deg, arm.rotation.zAngle, 1);
-        Assert.Equal(arm.rotation.zAngle, bullet.rotation.zAngle, 1);
+        Transform arm = Obj("Player").transform.GetChild(0);
+        Aims(arm, new Vector3(4.44f, 2.5f));
+        Assert.Equal(0, (Obj("Bullet(Clone)").transform.right - arm.right).magnitude, 2);
         game.Wait(0.5f);
         Assert.Equal(2, Count("Bullet(Clone)"));
         game.Release();
@@ -348,9 +353,7 @@ public class GamePlayTests : Play
     {
         Game game = Level("Level", 5, "Score", 1f, "HelperUpgradeUnlock", 1, "HelperUpgrade", 3);
         game.Wait(4);
-        Transform arm = Obj("Helper").transform.GetChild(0), enemy = Obj("Big Gunner(Clone)").transform;
-        Vector3 aim = enemy.position - arm.position;
-        Assert.Equal(Mathf.Atan2(aim.y, aim.x) * Mathf.Rad2Deg, arm.rotation.zAngle, 1);
+        Aims(Obj("Helper").transform.GetChild(0), Obj("Big Gunner(Clone)").transform.position);
         Assert.True(Count("Bullet(Clone)") >= 4);
         Assert.True(Count("Bullet(Clone)") % 2 == 0);
         Hit(200);
