@@ -174,6 +174,14 @@ namespace UnityEngine
 
         public Vector3 right => rotation * Vector3.right;
 
+        /// <summary>The world box of a size and offset in this transform's space, scaled and not turned.</summary>
+        internal Bounds WorldBounds(Vector2 size, Vector2 offset)
+        {
+            Vector3 scale = lossyScale;
+            return new Bounds(position + Vector3.Scale(offset, scale),
+                new Vector3(Math.Abs(size.x * scale.x), Math.Abs(size.y * scale.y)));
+        }
+
         public Vector3 TransformPoint(Vector3 point) => position + rotation * Vector3.Scale(lossyScale, point);
 
         public Vector3 InverseTransformPoint(Vector3 point)

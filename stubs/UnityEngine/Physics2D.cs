@@ -61,15 +61,7 @@ namespace UnityEngine
         public Vector2 size = new Vector2(1, 1);
         public Vector2 offset;
 
-        public override Bounds bounds
-        {
-            get
-            {
-                Vector3 scale = transform.lossyScale;
-                return new Bounds(transform.position + Vector3.Scale(offset, scale),
-                    new Vector3(Math.Abs(size.x * scale.x), Math.Abs(size.y * scale.y)));
-            }
-        }
+        public override Bounds bounds => transform.WorldBounds(size, offset);
     }
 
     public class Collision2D

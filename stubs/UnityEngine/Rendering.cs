@@ -45,9 +45,10 @@ namespace UnityEngine
         {
             Camera camera = Camera.main;
             if (camera == null) return;
+            Bounds view = camera.view;
             foreach (Renderer r in EngineHost.Live<Renderer>().ToArray())
             {
-                bool visible = r.bounds.Intersects(camera.view);
+                bool visible = r.bounds.Intersects(view);
                 if (r.wasVisible && !visible) EngineHost.SendToObject(r.gameObject, "OnBecameInvisible");
                 r.wasVisible = visible;
             }
@@ -60,15 +61,7 @@ namespace UnityEngine
     {
         public Sprite sprite;
 
-        public override Bounds bounds
-        {
-            get
-            {
-                Vector3 scale = transform.lossyScale;
-                Vector2 size = sprite == null ? Vector2.zero : sprite.size;
-                return new Bounds(transform.position, new Vector3(System.Math.Abs(size.x * scale.x), System.Math.Abs(size.y * scale.y)));
-            }
-        }
+        public override Bounds bounds => transform.WorldBounds(sprite == null ? Vector2.zero : sprite.size, Vector2.zero);
     }
 
     public class Animator : Behaviour
