@@ -41,7 +41,7 @@ static class MenuScene
             GameObject border = null;
             GameObject entry = Button(upgrade + " Upgrade", shop.transform, () => menu.UpgradeHighlight(border),
                 lockable ? "locked" : upgrade.ToLower());
-            border = borders[u] = Obj("Border", entry.transform, active: false);
+            border = borders[u] = Picture("Border", entry.transform, "border", false).gameObject;
             string field = upgrade.ToLower();
             menu.Set(field + "CostTxt", Label(upgrade + " Cost", entry.transform))
                 .Set(field + "UpgradeCost", Enumerable.Range(0, 6).Select(i => BasePrice[u] << i).ToArray())

@@ -26,8 +26,9 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target) => EngineHost.Root(target).persistent = true;
 
-        /// <summary>The components of that type on the active objects of the loaded scenes.</summary>
-        public static Object[] FindObjectsOfType(Type type) => EngineHost.Live(type).ToArray();
+        /// <summary>The components of that type on the active objects of the loaded scenes, whether or
+        /// not their Awake has run yet.</summary>
+        public static Object[] FindObjectsOfType(Type type) => EngineHost.Loaded(type).ToArray();
 
         public override string ToString() => name;
     }

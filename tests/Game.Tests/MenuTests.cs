@@ -105,6 +105,7 @@ public class MenuTests : Play
         Assert.Equal("50", Text("Cost"));
         Assert.True(Border("Health"));
         Assert.False(Border("Player"));
+        Assert.Contains("Health Upgrade: image health, [button]\nBorder: image border\n", game.Show());
         Assert.False(Shown("Buy"));
     }
 
@@ -275,6 +276,10 @@ public class MenuTests : Play
     {
         Game game = Start("Score", 1f);
         Assert.Contains("Banner ad at the top", game.Show());
+        AdsControl first = AdsControl.Instance;
+        game.Click("Menu Scene");
+        Assert.Single(game.Show().Split('\n'), line => line == "Banner ad at the top");
+        Assert.Same(first, AdsControl.Instance);
         game.Click("Play");
         Assert.DoesNotContain("Banner", game.Show());
     }
