@@ -39,7 +39,7 @@ public class bannerreklam : MonoBehaviour
         }
         else
         {
-            bannerView.Destroy();
+            bannerView.Hide();
         }
 
         

@@ -1,6 +1,7 @@
-// Stand-in for the Google Mobile Ads SDK: no ad is fetched or drawn. Banners and interstitials keep
-// whether they are loaded, shown or destroyed, and a shown interstitial is closed at once, as a
-// player closing it would. It compiles into the game's assembly, as the plugin's sources do.
+// Stand-in for the Google Mobile Ads SDK: no ad is fetched or drawn. Banners keep whether they are
+// loaded and shown, interstitials whether they are loaded or destroyed, and a shown interstitial is
+// closed at once, as a player closing it would. It compiles into the game's assembly, as the
+// plugin's sources do.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -52,16 +53,10 @@ namespace GoogleMobileAds.Api
         public AdPosition Position { get; }
         public bool IsLoaded { get; private set; }
         public bool IsShown { get; private set; }
-        public bool IsDestroyed { get; private set; }
 
-        public void LoadAd(AdRequest request) => IsLoaded = !IsDestroyed;
-        public void Show() => IsShown = IsLoaded && !IsDestroyed;
-
-        public void Destroy()
-        {
-            IsDestroyed = true;
-            IsShown = IsLoaded = false;
-        }
+        public void LoadAd(AdRequest request) => IsLoaded = true;
+        public void Show() => IsShown = IsLoaded;
+        public void Hide() => IsShown = false;
     }
 
     public class InterstitialAd

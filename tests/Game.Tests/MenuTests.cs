@@ -274,7 +274,7 @@ public class MenuTests : Play
     [Fact]
     public void TheBannerShowsAtTheTopOutsideTheGame()
     {
-        Game game = Start("Score", 1f);
+        Game game = Start("Score", 1f, "Level", 8);
         Assert.Contains("Banner ad at the top", game.Show());
         AdsControl first = AdsControl.Instance;
         game.Click("Menu Scene");
@@ -282,5 +282,8 @@ public class MenuTests : Play
         Assert.Same(first, AdsControl.Instance);
         game.Click("Play");
         Assert.DoesNotContain("Banner", game.Show());
+        game.Wait(60);
+        Assert.True(game.Click("Menu"));
+        Assert.Single(game.Show().Split('\n'), line => line == "Banner ad at the top");
     }
 }
