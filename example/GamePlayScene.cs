@@ -95,8 +95,7 @@ static class GamePlayScene
             .Set("missileBtn", missile.GetComponent<Image>()).Set("missileSpr", Art("missile"))
             .Set("missileCoolDownImg", Picture("Missile Cooldown", missile.transform, "cooldown", false))
             .Set("grenadeBtn", grenadeButton.GetComponent<Image>()).Set("grenadeSpr", Art("grenade"))
-            .Set("GrenadeCoolDownImg", Picture("Grenade Cooldown", grenadeButton.transform, "cooldown", false))
-            .Set("missileTimeCoolDown", 5f).Set("grenadeTimeCoolDown", 6f);
+            .Set("GrenadeCoolDownImg", Picture("Grenade Cooldown", grenadeButton.transform, "cooldown", false));
         Button("Pause", canvas, ui.PauseGame);
         ui.Set("soundImg", Button("Sound", canvas, ui.SoundSetting, "sound on").GetComponent<Image>())
             .Set("soundOn", Art("sound on")).Set("soundOff", Art("sound off"))

@@ -36,7 +36,7 @@ public class UIManager : Singleton<UIManager> {
    public GameObject[] medalsArray;
    private int grenadeUsed;
    [SerializeField]
-   private float missileTimeCoolDown = 3f, grenadeTimeCoolDown = 3f;
+   private float missileTimeCoolDown = 5f, grenadeTimeCoolDown = 6f;
    private bool        winGame;
    private bool
       missileCoolingDown, grenadeCoolingDown;
@@ -74,7 +74,7 @@ public class UIManager : Singleton<UIManager> {
          missileBtn.sprite = missileSpr;
          int missileLevel = PlayerPrefs.GetInt("MissileUpgrade", 0);
          // Reductions subtract from the Inspector value and run once per Start. With the default
-         // of 3, level 1 gives a 2 second missile cooldown.
+         // of 5, level 1 gives a 4 second missile cooldown and the top levels 1 second.
          if (missileLevel == 1)
             missileTimeCoolDown--;
          else if (missileLevel == 2 || missileLevel == 3)
@@ -89,7 +89,7 @@ public class UIManager : Singleton<UIManager> {
       if (PlayerPrefs.GetInt("GrenadeUpgradeUnlock", 0) == 1) {
          grenadeBtn.sprite = grenadeSpr;
          int grenadeLevel = PlayerPrefs.GetInt("GrenadeUpgrade", 0);
-         // With the default of 3, grenade level 1 gives a 1.5 second cooldown.
+         // With the default of 6, grenade level 1 gives a 4.5 second cooldown and level 4 on 1.5.
          if (grenadeLevel == 1)
             grenadeTimeCoolDown -= 1.5f;
          else if (grenadeLevel == 2 || grenadeLevel == 3)

@@ -17,7 +17,11 @@ public class bannerreklam : MonoBehaviour
     // Start is called before the first frame update
   void Start()
     {
+#if UNITY_IOS
+        MobileAds.Initialize(reklam_ios);
+#else
         MobileAds.Initialize(reklam_android);
+#endif
 
 
         // Start runs before the first Update, which uses bannerView, so the banner must be created
@@ -50,7 +54,11 @@ public class bannerreklam : MonoBehaviour
     void RequestBanner()
     {
 
+#if UNITY_IOS
+         string adUnitId = banner_ios;
+#else
          string adUnitId = banner_android;
+#endif
 
         // Create a smart banner at the top of the screen.
         bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Top);

@@ -41,11 +41,15 @@ public class gecisreklam : MonoBehaviour
         }
         _instance = this;
 
+#if UNITY_IOS
+        MobileAds.Initialize(reklamid_ios);
+#else
+        MobileAds.Initialize(reklamid_android);
+#endif
+
         gecisreklamyarat();
 
         DontDestroyOnLoad(gameObject);
-
-        MobileAds.Initialize(reklamid_android);
 
 
     }
@@ -62,7 +66,11 @@ public class gecisreklam : MonoBehaviour
     {
 
 
+#if UNITY_IOS
+        string adUnitId = gecis_ios;
+#else
         string adUnitId = gecis_android;
+#endif
 
         interstitial = new InterstitialAd(adUnitId);
         // Called when the ad is closed.

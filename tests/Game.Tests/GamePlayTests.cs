@@ -330,6 +330,17 @@ public class GamePlayTests : Play
         Assert.False(Shown("Hand Grenade"));
     }
 
+    [Fact]
+    public void TheTopGrenadeUpgradeCoolsDownInASecondAndAHalf()
+    {
+        Game game = Level("Level", 13, "Score", 1f, "GrenadeUpgradeUnlock", 1, "GrenadeUpgrade", 6);
+        game.Click("Grenade");
+        game.Wait(1.4f);
+        Assert.True(Shown("Grenade Cooldown"));
+        game.Wait(0.2f);
+        Assert.False(Shown("Grenade Cooldown"));
+    }
+
     [Theory]
     [InlineData(1, 0)]
     [InlineData(3, 1)]
