@@ -89,7 +89,7 @@ public class UIManager : Singleton<UIManager> {
       if (PlayerPrefs.GetInt("GrenadeUpgradeUnlock", 0) == 1) {
          grenadeBtn.sprite = grenadeSpr;
          int grenadeLevel = PlayerPrefs.GetInt("GrenadeUpgrade", 0);
-         // With the default of 6, grenade level 1 gives a 4.5 second cooldown and level 4 on 1.5.
+         // With the default of 6, grenade level 1 gives a 4.5 second cooldown and levels 4 to 6 1.5 seconds.
          if (grenadeLevel == 1)
             grenadeTimeCoolDown -= 1.5f;
          else if (grenadeLevel == 2 || grenadeLevel == 3)
