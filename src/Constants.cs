@@ -7,16 +7,16 @@ public class Constants {
                        GamePlay = "GamePlay";
 
    public const string
-      tag_0 = "Enemy",
-      tag_1 = "Helper Vision",
-      tag_2 = "Enemy Bullet",
-      tag_3 = "Enemy Rocket",
-      tag_4 = "Human Wall",
-      tag_5 = "Coin",
-      tag_6 = "Human Bullet",
-      tag_7 = "Human Rocket",
-      tag_8 = "Grenada",
-      tag_9 = "Ground";
+      TAG_ENEMY = "Enemy",
+      TAG_HELPER_VISION = "Helper Vision",
+      TAG_ENEMY_BULLET = "Enemy Bullet",
+      TAG_ENEMY_ROCKET = "Enemy Rocket",
+      TAG_HUMAN_WALL = "Human Wall",
+      TAG_COIN = "Coin",
+      TAG_HUMAN_BULLET = "Human Bullet",
+      TAG_HUMAN_ROCKET = "Human Rocket",
+      TAG_GRENADA = "Grenada",
+      TAG_GROUND = "Ground";
 
    public const string LEVEL = "Level",
                        SCORE = "Score",
