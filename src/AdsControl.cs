@@ -49,9 +49,7 @@ public class AdsControl : MonoBehaviour
 	}
 	public bool GetRewardAvailable()
 	{
-		bool IsAvailble = Advertisement.IsReady(UnityZoneID);
-	
-		return IsAvailble;
+		return Advertisement.IsReady(UnityZoneID);
 	}
 	public void ShowRewardVideo()
 	{

@@ -52,7 +52,7 @@ public class EnemyBody : MonoBehaviour {
 			col2D.gameObject.SetActive (false);
 			if (HP > 0) {
 				// Bar width is the fraction of HP left, e.g. 60 of 100 gives 0.6.
-				hpBar.localScale = new Vector3 ((float)HP / (float)originalHP, 1, 1);
+				hpBar.localScale = new Vector3 ((float)HP / originalHP, 1, 1);
 			} else if (!isDead) {
 				isDead = true;
 				hpBar.localScale = new Vector3 (0, 1, 1);

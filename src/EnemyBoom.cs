@@ -146,7 +146,7 @@ public class EnemyBoom : MonoBehaviour {
 			}
 			col2D.gameObject.SetActive (false);
 			if (HP > 0) {
-				hpBar.localScale = new Vector3 ((float)HP / (float)originalHP, 1, 1);
+				hpBar.localScale = new Vector3 ((float)HP / originalHP, 1, 1);
 			} else if (!isDead) {
 				isDead = true;
 				hpBar.localScale = new Vector3 (0, 1, 1);

@@ -129,7 +129,7 @@ public class Menu : Singleton<Menu>
 
         // This flag caches the saved sound setting. It decides whether any clip plays, so it has
         // to be set before the music choice below.
-        soundTurnOn = (PlayerPrefs.GetInt("Sound", 1) == 1) ? true : false;
+        soundTurnOn = PlayerPrefs.GetInt("Sound", 1) == 1;
 
         // The gameplay scene can set this key to open the shop directly. It is cleared once used,
         // so the next plain menu load shows the main menu.
