@@ -187,20 +187,20 @@ public class GameController : Singleton<GameController> {
 	/// current wallHP.
 	/// </summary>
 	public void HpKontrol() {
-		int can = PlayerPrefs.GetInt("HealthUpgrade", 0);
-		if (can == 0) {
+		int healthUpg = PlayerPrefs.GetInt("HealthUpgrade", 0);
+		if (healthUpg == 0) {
 			wallHP = 100;
-		} else if (can == 1) {
+		} else if (healthUpg == 1) {
 			wallHP = 110;
-		} else if (can == 2) {
+		} else if (healthUpg == 2) {
 			wallHP = 130;
-		} else if (can == 3) {
+		} else if (healthUpg == 3) {
 			wallHP = 150;
-		} else if (can == 4) {
+		} else if (healthUpg == 4) {
 			wallHP = 180;
-		} else if (can == 5) {
+		} else if (healthUpg == 5) {
 			wallHP = 210;
-		} else if (can == 6) {
+		} else if (healthUpg == 6) {
 			wallHP = 250;
 		}
 	}

@@ -47,12 +47,12 @@ public class Grenada : MonoBehaviour {
 	/// the first ground hit explodes.
 	/// </summary>
 	private void CheckUpgrade() {
-		int killUpg = PlayerPrefs.GetInt("GrenadeUpgrade", 0);
-		if(killUpg >= 2 && killUpg <= 4) {
+		int grenadeUpg = PlayerPrefs.GetInt("GrenadeUpgrade", 0);
+		if(grenadeUpg >= 2 && grenadeUpg <= 4) {
 			bounceNumber = 2;
-		} else if (killUpg == 5) {
+		} else if (grenadeUpg == 5) {
 			bounceNumber = 3;
-		} else if (killUpg == 6) {
+		} else if (grenadeUpg == 6) {
 			bounceNumber = 4;
 		}
 	}

@@ -112,8 +112,8 @@ public class Menu : Singleton<Menu>
     {
         // Reaching level 20 wipes all progress at the next menu load. Only the sound choice is
         // kept, so the player's mute setting survives the wipe.
-        int levels = PlayerPrefs.GetInt("Level", 1);
-        if(levels == 20)
+        int level = PlayerPrefs.GetInt("Level", 1);
+        if(level == 20)
         {
             int soundVal = PlayerPrefs.GetInt("Sound", 1);
             PlayerPrefs.DeleteAll();
@@ -763,7 +763,7 @@ public class Menu : Singleton<Menu>
     /// Charges for one level of the upgrade stored under key, saves the new level and refreshes the
     /// labels. The Buy button is only shown when coins are enough, so this relies on that gate.
     /// </summary>
-    public void BuyUpgrade(string key, int[] iupgradeCost, string[] powers, Text tcostTxt, GameObject[] upgradeIcon)
+    public void BuyUpgrade(string key, int[] upgradeCost, string[] powers, Text objectCostTxt, GameObject[] upgradeIcon)
     {
         int upgrade = PlayerPrefs.GetInt(key, 0);
         float currentCoin = PlayerPrefs.GetFloat("Coin", 0);
@@ -771,7 +771,7 @@ public class Menu : Singleton<Menu>
         // The price is the entry at the current level, so the arrays are indexed by level and need
         // at least six entries. Example: at level 2 with costs 50, 100, 200, ... the player pays
         // 200 and moves to level 3.
-        currentCoin -= iupgradeCost[upgrade];
+        currentCoin -= upgradeCost[upgrade];
         coinTxt.text = currentCoin + string.Empty;
         PlayerPrefs.SetFloat("Coin", currentCoin);
 
@@ -809,8 +809,8 @@ public class Menu : Singleton<Menu>
         // index 6, which would be past the end of a six-entry array.
         if (upgrade == 6)
         {
-            upgradeIcon[iupgradeCost.Length - 1].SetActive(true);
-            tcostTxt.text = iupgradeCost[iupgradeCost.Length - 1] + string.Empty;
+            upgradeIcon[upgradeCost.Length - 1].SetActive(true);
+            objectCostTxt.text = upgradeCost[upgradeCost.Length - 1] + string.Empty;
             costTxt.text = "-";
             nextPower.text = string.Empty;
             buyButton.SetActive(false);
@@ -819,9 +819,9 @@ public class Menu : Singleton<Menu>
 
         // The cost label and the Buy button now point at the next level, using the coin total
         // already reduced above.
-        costTxt.text = tcostTxt.text = iupgradeCost[upgrade] + string.Empty;
+        costTxt.text = objectCostTxt.text = upgradeCost[upgrade] + string.Empty;
 
-        if (currentCoin >= iupgradeCost[upgrade])
+        if (currentCoin >= upgradeCost[upgrade])
         {
             buyButton.SetActive(true);
         }
